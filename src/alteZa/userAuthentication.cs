@@ -12,7 +12,7 @@ namespace alteZa
 {
     /// <summary>
     /// The header fields are passed to validateUserDetails, which returns 0 (interface allowed), 1
-    /// (no match) or 2.
+    /// (authenticated but not authorized) or 2 (no match).
     /// </summary>
     public class userAuthentication : System.Web.Services.Protocols.SoapHeader
     {
@@ -51,8 +51,8 @@ namespace alteZa
 
         public int validateUserDetails(string clientCode, string loginID, string Pwd)
         {
-            // Stays 2 when the account exists but lacks the interface function.
-            int validateStatus = 2;
+            // Stays 1 when the account exists but lacks the interface function.
+            int validateStatus = 1;
             try
             {
                 strClientCode = clientCode;
@@ -89,7 +89,7 @@ namespace alteZa
                     }
 
                 }
-                else validateStatus = 1;
+                else validateStatus = 2;
 
             }
             catch (Exception ex)

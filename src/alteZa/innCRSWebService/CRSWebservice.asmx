@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="CRSWebservice.asmx.cs" Class="alteZa.innCRSWebService.CRSWebservice" %>

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="innPBXWebService_.asmx.cs" Class="alteZa.innPBXWebService.innPBXWebService" %>
