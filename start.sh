@@ -4,7 +4,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 ROOT=$PWD
-RUN=${ALTEZA_RUN:-/tmp/alteZa-host}
+RUN=/tmp/alteZa-host
 
 service postgresql start >/dev/null
 for i in $(seq 30); do runuser -u postgres -- pg_isready -q && break; sleep 1; done
