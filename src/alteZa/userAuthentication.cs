@@ -38,12 +38,13 @@ namespace alteZa
                 reader.XmlResolver = null;
                 while (reader.Read())
                 {
-                    if (reader.ReadString().Length > 0)
+                    if (reader.NodeType == XmlNodeType.Element)
                     {
                         if (reader.Name == "newKey")
                             strReadFromXML = reader.ReadString();
                     }
                 }
+                reader.Close();
              }
             return strReadFromXML;
         }
