@@ -10,10 +10,12 @@ namespace alteZa.Tests
     {
         static string Tag() => Guid.NewGuid().ToString("N").Substring(0, 8);
 
-        static Task<string> PostCallCharge(string login, string pwd, string phone) =>
+        static Task<string> PostCallCharge(string login, string pwd, string phone, string station = "2102", string dateTime = "2026-12-13T10:00:00") =>
             Call(PbxPath, PbxNs, "PostCallCharge", Header(login, pwd), "pDMM", "D", "pPhoneNumber", phone, "pChargeAmount", 1.25,
-                "pStationNumber", "2102", "pDateTime", "2026-12-13T10:00:00", "pTime", "10:00", "pDuration", "00:02:00",
+                "pStationNumber", station, "pDateTime", dateTime, "pTime", "10:00", "pDuration", "00:02:00",
                 "pCallType", "LOCAL", "pPropertyID", "P1");
+
+        static Task<string> Linked(string method, params object[] args) => Call(PbxPath, PbxNs, method, Header("pbxlink", "link2026"), args);
 
         [Fact]
         public async Task PostCallChargePostsOnTheRoomOfTheStation()
@@ -24,12 +26,14 @@ namespace alteZa.Tests
         }
 
         [Theory]
-        [InlineData("pbxlink", "wrong", "2")]
-        [InlineData("frontdesk", "desk2026", "1")]
-        public async Task PostCallChargeRefusedPostsNothing(string login, string pwd, string expected)
+        [InlineData("pbxlink", "wrong", "2102", "2026-12-13T10:00:00", "2")]
+        [InlineData("frontdesk", "desk2026", "2102", "2026-12-13T10:00:00", "1")]
+        [InlineData("pbxlink", "link2026", "9999", "2026-12-13T10:00:00", "1")]
+        [InlineData("pbxlink", "link2026", "2102", "not a date", "-1")]
+        public async Task PostCallChargeRefusedPostsNothing(string login, string pwd, string station, string dateTime, string expected)
         {
             string phone = Tag();
-            Assert.Equal(expected, await PostCallCharge(login, pwd, phone));
+            Assert.Equal(expected, await PostCallCharge(login, pwd, phone, station, dateTime));
             Assert.Equal(0, Count("SELECT count(*) FROM folio_item WHERE description LIKE '%' || $1 || '%'", phone));
         }
 
@@ -76,8 +80,11 @@ namespace alteZa.Tests
         public async Task FolioPostings()
         {
             int t = NewTranID(); string tag = Tag();
-            Assert.Equal("true", await Pbx("Post", "pRoomNo", "101", "pAccountNo", "A1", "pChargeAmount", 12.5, "pDescription", "Minibar " + tag, "pRevenueCode", "MB", "pTranID", t, "pPropertyID", "P1"));
-            Assert.Equal("true", await Pbx("PosPostRequest", "pRoomNo", "101", "pAccountNo", "A1", "pChargeDescription", "Dinner " + tag, "pTotalChargeAmount", 40, "pRevenueCode", "FB",
+            Assert.Equal("false", await Pbx("Post", "pRoomNo", "101", "pChargeAmount", 7, "pDescription", "Unsigned " + tag, "pPropertyID", "P1"));
+            Assert.Equal("false", await Pbx("PosPostRequest", "pRoomNo", "101", "pChargeDescription", "Unsigned " + tag, "pTotalChargeAmount", 7, "pSplitIndicator", false, "pPropertyID", "P1"));
+            Assert.Equal(0, Count("SELECT count(*) FROM folio_item WHERE description = $1", "Unsigned " + tag));
+            Assert.Equal("true", await Linked("Post", "pRoomNo", "101", "pAccountNo", "A1", "pChargeAmount", 12.5, "pDescription", "Minibar " + tag, "pRevenueCode", "MB", "pTranID", t, "pPropertyID", "P1"));
+            Assert.Equal("true", await Linked("PosPostRequest", "pRoomNo", "101", "pAccountNo", "A1", "pChargeDescription", "Dinner " + tag, "pTotalChargeAmount", 40, "pRevenueCode", "FB",
                 "pTrack2", "TRACK" + tag, "pSplitIndicator", false, "pTranID", t, "pPropertyID", "P1"));
             Assert.Equal("true", await Pbx("PosPostRequestDataEvent", "pChargeAmount", 3, "pSelectedItemDescription", "Coffee", "pTranID", t, "pPropertyID", "P1"));
             Assert.Equal("true", await Pbx("POSPaymentNotification", "pCategory", "F", "pChargeAmount", 3, "pPaymentType", "CASH", "pTranID", t, "pPropertyID", "P1"));
@@ -151,6 +158,11 @@ namespace alteZa.Tests
                 "pRequestDataDataset", ds, "pRoomNo", "102", "pPropertyID", "P1"));
             Assert.Equal(2, Count("SELECT count(*) FROM folio_item WHERE roomno = '102' AND eventname = 'PosPostRequestDataEvents' AND description LIKE '%' || $1", tag));
             Assert.Equal(10.5m, Scalar("SELECT sum(amount) FROM folio_item WHERE description LIKE '%' || $1", tag));
+            Assert.Equal("1", await Call(PbxPath, PbxNs, "PosPostRequestDataEvents", Header("pbxlink", "link2026"),
+                "pRequestDataDataset", ds, "pRoomNo", "999", "pPropertyID", "P1"));
+            table.Rows.Add(null, "Unpriced " + tag);
+            Assert.Equal("-1", await Call(PbxPath, PbxNs, "PosPostRequestDataEvents", Header("pbxlink", "link2026"),
+                "pRequestDataDataset", ds, "pRoomNo", "102", "pPropertyID", "P1"));
         }
 
         [Fact]
@@ -159,7 +171,7 @@ namespace alteZa.Tests
             int t = NewTranID(); string tag = Tag();
             Assert.Equal("false", await Pbx("RoomStatus", "pRoomNo", "999", "pStatus", tag, "pTranID", t, "pPropertyID", "P1"));
             Assert.Equal("false", await Pbx("MaidCode", "pStationNo", "9999", "pStatus", tag, "pTranID", t, "pPropertyID", "P1"));
-            Assert.Equal("false", await Pbx("Post", "pRoomNo", "999", "pChargeAmount", 5, "pDescription", tag, "pTranID", t, "pPropertyID", "P1"));
+            Assert.Equal("false", await Linked("Post", "pRoomNo", "999", "pChargeAmount", 5, "pDescription", tag, "pTranID", t, "pPropertyID", "P1"));
             Assert.Equal(0, Count("SELECT count(*) FROM room WHERE roomstatus = $1 OR maidstatus = $1", tag));
             Assert.Equal(0, Count("SELECT count(*) FROM folio_item WHERE description = $1", tag));
         }

@@ -75,11 +75,13 @@
                             PBXReservation PBXReservationTran = new PBXReservation(ConfigurationSettings.AppSettings["dbstring"].ToString());
                             int retClass = PBXReservationTran.PosPostRequestDataEvents(pRequestDataDataset, pRoomNo, pPropertyID);
                             log.Info("PosPostRequestDataEvents Method Return Value : " + retClass.ToString());
+                            checkAuthProcess = retClass;
 
                         }
                         catch (Exception e)
                         {
                             log.Error("PosPostRequestDataEvents(PMS):Exception Occured -- Exception : " + e.StackTrace);
+                            checkAuthProcess = -1;
                         }
                     }
                     else if (checkAuthProcess == 1)
@@ -132,11 +134,13 @@
                             int retClass = PBXReservationTran.PostCallChargeEventFolioItem(pStationNumber, pPhoneNumber.ToString().Trim(), pChargeAmount,
                                 System.Convert.ToDateTime(pDateTime), pTime, pDuration, pCallType, pDMM, pPropertyID);
                             log.Info("PostCallCharge Method Return Value : " + retClass.ToString());
+                            checkAuthProcess = retClass;
 
                         }
                         catch (Exception e)
                         {
                             log.Error("PostCallCharge(PMS):Exception Occured -- Exception : " + e.StackTrace);
+                            checkAuthProcess = -1;
                         }
                     }
                     else if (checkAuthProcess == 1)
@@ -753,6 +757,7 @@
             }
 
             [WebMethod(EnableSession = true)]
+            [SoapHeader("consumer", Required = true)]
             public Boolean Post(string pRoomNo, string pStationNo, string pAccountNo, double pChargeAmount,
                 string pDescription, string pRevenueCode, string pFolioTransCode, string pTime, string pDuration,
                 string pAgentID, int pTranID, int pSequenceNo, string pTransactionID, string pRevenueCenter, string pPropertyID)
@@ -777,6 +782,8 @@
 
                 try
                 {
+                    if (checkAuthinticationProcess("Post") != 0)
+                        return (retValue);
                     PBXReservation PBXReservationTran = new PBXReservation(ConfigurationSettings.AppSettings["dbstring"].ToString());
                     int retClass = PBXReservationTran.Post(pRoomNo, pStationNo, pAccountNo, pChargeAmount, pDescription,
                         pRevenueCode, pFolioTransCode, pTime, pDuration, pAgentID, pTranID, pSequenceNo, pTransactionID, pRevenueCenter, pPropertyID);
@@ -824,6 +831,7 @@
             }
 
             [WebMethod(EnableSession = true)]
+            [SoapHeader("consumer", Required = true)]
             public Boolean PosPostRequest(string pRoomNo, string pStatus, string pAccountNo, string pGuestID, string pTime, string pDuration, 
                 string pExpirationDate, string pChargeDescription, double pTotalChargeAmount, double pPrepaymentAmount, double pTipAmount,
                 string pRevenueCode, string pFolioPostingTransCode, string pTerminalNumber, string pPOSTransactionIDNumber, 
@@ -869,6 +877,8 @@
 
                 try
                 {
+                    if (checkAuthinticationProcess("PosPostRequest") != 0)
+                        return (retValue);
                     PBXReservation PBXReservationTran = new PBXReservation(ConfigurationSettings.AppSettings["dbstring"].ToString());
                     int retClass = PBXReservationTran.PosPostRequest(pRoomNo, pStatus, pAccountNo, pGuestID, pTime, pDuration, pExpirationDate,
                     pChargeDescription, pTotalChargeAmount, pPrepaymentAmount, pTipAmount, pRevenueCode, pFolioPostingTransCode, pTerminalNumber,
