@@ -154,14 +154,14 @@ namespace alteZa.Tests
             table.Columns.Add("SelectedItemDescription", typeof(string));
             table.Rows.Add(4.5, "Tea " + tag);
             table.Rows.Add(6.0, "Cake " + tag);
-            Assert.Equal("0", await Call(PbxPath, PbxNs, "PosPostRequestDataEvents", Header("pbxlink", "link2026"),
+            Assert.Equal("0", await Linked("PosPostRequestDataEvents",
                 "pRequestDataDataset", ds, "pRoomNo", "102", "pPropertyID", "P1"));
             Assert.Equal(2, Count("SELECT count(*) FROM folio_item WHERE roomno = '102' AND eventname = 'PosPostRequestDataEvents' AND description LIKE '%' || $1", tag));
             Assert.Equal(10.5m, Scalar("SELECT sum(amount) FROM folio_item WHERE description LIKE '%' || $1", tag));
-            Assert.Equal("1", await Call(PbxPath, PbxNs, "PosPostRequestDataEvents", Header("pbxlink", "link2026"),
+            Assert.Equal("1", await Linked("PosPostRequestDataEvents",
                 "pRequestDataDataset", ds, "pRoomNo", "999", "pPropertyID", "P1"));
             table.Rows.Add(null, "Unpriced " + tag);
-            Assert.Equal("-1", await Call(PbxPath, PbxNs, "PosPostRequestDataEvents", Header("pbxlink", "link2026"),
+            Assert.Equal("-1", await Linked("PosPostRequestDataEvents",
                 "pRequestDataDataset", ds, "pRoomNo", "102", "pPropertyID", "P1"));
         }
 
