@@ -66,9 +66,9 @@ namespace alteZa.innCRSWebService
         {
             Session["entityCount"] = 0;
             innUtils.PegasusEntity obj = (innUtils.PegasusEntity)GDSUtil.DeSerializePegasusEntity(pPegasusEntity);
-            PegasusReservation reservation = (PegasusReservation)GDSFactory.GetcaldeVoGDS(innConstants.Type.CRS.ToString(), (GDSBase)obj, ConfigurationSettings.AppSettings["dbstring"].ToString());
-            reservation.CreateNewReservation((GDSBase)obj);
-            return ((Reservation)reservation).ConfirmationNo;
+            PegasusReservation reservation = (PegasusReservation)GDSFactory.GetcaldeVoGDS(innConstants.Type.CRS.ToString(), obj, ConfigurationSettings.AppSettings["dbstring"].ToString());
+            reservation.CreateNewReservation(obj);
+            return reservation.ConfirmationNo;
         }
 
     }
