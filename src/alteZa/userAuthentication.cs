@@ -17,7 +17,7 @@ namespace alteZa
     public class userAuthentication : System.Web.Services.Protocols.SoapHeader
     {
 
-	// [Header] Credentials
+	// Credentials sent in the SOAP header
 		public string clientCode;
 		public string loginID;
 		public string Pwd;
